@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Immortal : MonoBehaviour 
 {
-	private Immortal instance;
+	private static Immortal instance;
 
 
 	//--------------------------------UNITY CALL BACKS-------------------------------\\

@@ -82,6 +82,12 @@ public class ObjectCollect : MonoBehaviour
 
 	public void FncObjectCollected(Transform playerVeh, Transform vehiclePackagePos, Rigidbody vehicleRigidbody)
 	{
+		// The package rides at the car's PackagePosition, its own body no longer moved by physics.
+		IsCollected = true;
+		mRigidbody.isKinematic = true;
+		mTransform.SetParent(vehiclePackagePos);
+		mTransform.localPosition = Vector3.zero;
+		mTransform.localRotation = Quaternion.identity;
 	}
 
 	void ObjectDropped()
