@@ -115,7 +115,7 @@ public static class SceneSetup
         Make("ArrowMesh", arrow.transform).AddComponent<MeshRenderer>();
 
         Collider<Collider>(Make("Ground", null, new Vector3(0f, -0.5f, 0f), Tags.Ground), new Vector3(400f, 1f, 400f));
-        GameObject water = Make("Water", null, new Vector3(0f, 0.5f, 30f), Tags.Water);
+        GameObject water = Make("Water", null, new Vector3(0f, 0.5f, 40f), Tags.Water);
         Collider<Collider>(water, new Vector3(40f, 2f, 10f), true);
         water.AddComponent<WaterTrigger>();
 

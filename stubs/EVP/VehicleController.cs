@@ -9,6 +9,12 @@ namespace EVP
         public float Acceleration = 5f;
         public float TurnRate = 60f;
 
+        // The asset's wheels hold a car that is no longer driven; this plain body has no friction, so it stops here.
+        void OnDisable()
+        {
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
+        }
+
         void FixedUpdate()
         {
             RigidbodyPause pauser = GetComponent<RigidbodyPause>();
