@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, VelocityChange }
 
     public class Rigidbody : Component
     {
@@ -22,7 +22,6 @@ namespace UnityEngine
             {
                 case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
                 case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
                 case ForceMode.VelocityChange: velocity += force; break;
             }
         }
@@ -33,7 +32,6 @@ namespace UnityEngine
     /// <summary>A box collider.</summary>
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
         public Vector3 center;
         public Vector3 size = Vector3.one;
@@ -114,7 +112,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public Transform transform { get { Rigidbody body = rigidbody; return body ? body.transform : collider.transform; } }
@@ -151,7 +148,7 @@ namespace UnityEngine
                 float distance = c.Intersect(origin, unit);
                 if (distance < 0f || distance > maxDistance || distance >= best) continue;
                 best = distance;
-                hitInfo = new RaycastHit { point = origin + unit * distance, distance = distance, collider = c };
+                hitInfo = new RaycastHit { point = origin + unit * distance, collider = c };
             }
             return hitInfo.collider != null;
         }
@@ -159,7 +156,7 @@ namespace UnityEngine
         internal static List<Collider> ActiveColliders()
         {
             return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>())
-                .Where(c => c.enabled && c.size != Vector3.zero).ToList();
+                .Where(c => c.size != Vector3.zero).ToList();
         }
 
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, Escape, N }
+    public enum KeyCode { Escape, N }
 
     public static class Input
     {
@@ -52,7 +52,7 @@ namespace UnityEngine
         public static IEnumerable<KeyValuePair<string, object>> All { get { return values.ToList(); } }
     }
 
-    public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android }
+    public enum RuntimePlatform { WindowsEditor, LinuxPlayer }
 
     public sealed class AsyncOperation
     {
@@ -75,12 +75,11 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static int sleepTimeout;
     }
 
     public static class Debug
@@ -119,7 +118,6 @@ namespace UnityEngine
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
         public bool isPlaying { get { return playing && !paused; } }
-        public bool isPaused { get { return paused; } }
 
         public void Play() { playing = true; paused = false; }
         public void Stop() { playing = false; paused = false; }
@@ -128,10 +126,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot) { OneShots.Add(oneShot); }
     }
 
-    public class Material : Object
-    {
-        public Material(string name) { this.name = name; }
-    }
+    public class Material : Object { }
 
     public class Renderer : Component
     {
