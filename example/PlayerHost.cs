@@ -121,8 +121,10 @@ public class PlayerHost
         GameObject g = Engine.AllObjects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
         if (g == null) return "No object " + name;
         Rigidbody body = g.GetComponent<Rigidbody>();
+        Renderer mesh = g.GetComponent<Renderer>();
         return name + ": active " + g.activeInHierarchy + ", position " + g.transform.position + ", rotation " + g.transform.rotation.eulerAngles
-            + ", scale " + g.transform.localScale + (body ? ", velocity " + body.velocity + " (" + body.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + " m/s)" : "");
+            + ", scale " + g.transform.localScale + (body ? ", velocity " + body.velocity + " (" + body.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture) + " m/s)" : "")
+            + (mesh ? ", drawn " + mesh.enabled : "");
     }
 
     public string Prefs()
