@@ -185,7 +185,7 @@ namespace UnityEngine
                     if (f.FieldType == typeof(string)) value = "";
                     else if (f.FieldType.IsArray) value = Array.CreateInstance(f.FieldType.GetElementType(), 0);
                     else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(f.FieldType);
-                    else if (f.FieldType.IsClass && (f.FieldType.Attributes & TypeAttributes.Serializable) != 0) value = Activator.CreateInstance(f.FieldType);
+                    else if (f.FieldType.IsClass && Attribute.IsDefined(f.FieldType, typeof(SerializableAttribute))) value = Activator.CreateInstance(f.FieldType);
                     if (value != null) f.SetValue(c, value);
                 }
             }
