@@ -45,8 +45,6 @@ public class PlayerHost
         return "Unknown command: " + line;
     }
 
-    static GameObject Visible(string name) { return GameObject.Find(name); }
-
     public string Click(string name)
     {
         Button button = Engine.AllObjects.Where(g => g.name == name && g.activeInHierarchy)
@@ -59,7 +57,7 @@ public class PlayerHost
 
     public string Touch(string name)
     {
-        GameObject control = Visible(name);
+        GameObject control = GameObject.Find(name);
         if (control == null || control.GetComponents<IPointerEnterHandler>().Length == 0) return name + " is not on screen";
         foreach (IPointerEnterHandler h in control.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(new PointerEventData());
         foreach (IPointerDownHandler h in control.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData());
