@@ -132,10 +132,10 @@ public class AiPathPoints : MonoBehaviour
     [ContextMenu("AutoLinkWithSibilings")]
     private void AutoLinkWithOtherPoints() {
 
-        // Adds the next sibling only to an empty list; the last sibling has no next one, so
-        // GetChild throws for it.
+        // An empty list gets one empty slot, which the block below links from the current
+        // direction.
         if (LinkedPathPoints.Count == 0 && transform.parent.childCount > 1)
-            LinkedPathPoints.Add(transform.parent.GetChild(transform.GetSiblingIndex() + 1));
+            LinkedPathPoints.Add(null);
 
         // A single empty slot is filled from the current direction, or cleared when there are no
         // siblings to link.

@@ -20,8 +20,8 @@ public class ScManager : MonoBehaviour {
     public float TotalMissionTime = 120;
     public float MaxPlayerVehFuel = 100;
     public float MaxEnemyVehHealth = 100;
-    // A squared distance, as VehicleHandlerPlayer sends it: 2500 is 50 m.
-    public float MaxDistFromEnemyVeh = 2500;
+    // A squared distance, as VehicleHandlerPlayer sends it: 40000 is 200 m.
+    public float MaxDistFromEnemyVeh = 40000;
     public float MaxPlayerVehNitroVal = 50;
 
     public bool IsNitroOn;

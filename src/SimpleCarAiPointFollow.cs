@@ -373,9 +373,11 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     void DrawSensors()
     {
         // sensorFlag counts side-sensor hits this step; the last sensor to write sensitivity wins,
-        // so a left hit overrides a right one.
+        // so a left hit overrides a right one. The three straight-sensor flags also start clear,
+        // so only this step's hits count.
         sensorFlag = 0;
         IsNearPlayer = false;
+        isMidSensor = isRightSensor = isLeftSensor = false;
 
         float sensitivity = 0;
         Vector3 sensorStartPos = mTransform.position, dirOne, dirTwo;

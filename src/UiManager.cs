@@ -479,11 +479,12 @@ public class UiManager : MonoBehaviour {
                 txtMissionTime.rectTransform.rotation = Quaternion.Euler(0, 0, Random.Range(-5, 5));
             }
             // The clock is clamped to zero, and the game is paused before the failure panel opens.
-            // The pause sets timeScale to 0, and the failure panel keeps isMissionStarted true, so
-            // a later reward can resume the same clock.
+            // The pause sets timeScale to 0, and the clock is stopped so the failure runs once; a
+            // later reward restarts the same clock.
             if (curMissionTime <= 0)
             {
                 curMissionTime = 0;
+                isMissionStarted = false;
                 FncPauseGame(true);
                 FncMissionComplete(false, "Too Slow! You are out of time.");
             }
@@ -641,8 +642,8 @@ public class UiManager : MonoBehaviour {
     }
     /// <summary>
     /// Pausing stops background music with Pause so it can resume from the same place. All other
-    /// audio sources are disabled instead. A timeScale of 0 freezes every deltaTime timer in this
-    /// class.
+    /// audio sources but this one, which plays the button clicks, are disabled instead. A
+    /// timeScale of 0 freezes every deltaTime timer in this class.
     /// </summary>
     public void FncPauseGame(bool isPaused)
     {
@@ -658,7 +659,7 @@ public class UiManager : MonoBehaviour {
                 {
                     auSourceAll[i].Pause();
                 }
-                else
+                else if (auSourceAll[i] != mAudioSource)
                 {
                     auSourceAll[i].enabled = false;
                 }
@@ -921,11 +922,12 @@ public class UiManager : MonoBehaviour {
             imgDistFg.color = new Color(1, MapDistValues(curDistFromEnemyVeh, maxDistFromEnemyVeh / 2, maxDistFromEnemyVeh, 1, 0), 0);
         }
         imgDistFg.fillAmount = MapThiefLifeValues(curDistFromEnemyVeh, 0, maxDistFromEnemyVeh, 0, 1);
-        // Reaching the full distance ends the chase as a failure. This check runs on every call,
-        // so FncMissionComplete is called again on each update while the distance stays at or
-        // beyond max.
-        if (imgDistFg.fillAmount >= 1)
+        // Reaching the full distance ends a running chase as a failure: the clock stops and the
+        // game is paused, as when the time runs out.
+        if (imgDistFg.fillAmount >= 1 && isMissionStarted)
         {
+            isMissionStarted = false;
+            FncPauseGame(true);
             FncMissionComplete(false, "Too Slow! The thief got away.");
         }
     }
@@ -1191,7 +1193,8 @@ public class UiManager : MonoBehaviour {
             // A successful rewarded video gives 30 more seconds on top of the current time (0
             // becomes 30), hides the failure panel and resumes the game.
             curMissionTime += 30.0f;
-            // Restarting the clock here also reopens it after FncEnemyDestroyed had stopped it.
+            // Restarting the clock here reopens it after the failure, or FncEnemyDestroyed, had
+            // stopped it.
             isMissionStarted = true;
         }
         else

@@ -11,7 +11,7 @@ public class VehicleHandlerEnemy : MonoBehaviour {
     #region Public.
     public GameObject Detonation;
     public float MaxEnemyVehicleHealth = 100;
-    public float DamagePerHit = 0.5f;
+    public float DamagePerHit = 5f;
 
     public WayPointsHandler PathHandler;
     #endregion
@@ -72,7 +72,9 @@ public class VehicleHandlerEnemy : MonoBehaviour {
 
     void Start ()
     {
-        // Runs once in Start, so re-enabling the object does not scale the value again.
+        // Runs once in Start, so re-enabling the object does not scale the value again. The
+        // value stays positive only while DamagePerHit squared is above the level number: the
+        // default 5 gives 4.8 on level 1 and 1 on level 20.
         DamagePerHit = DamagePerHit - ((PlayerPrefs.GetInt("CurrentLevelId") + 1) / DamagePerHit);
     }
 	

@@ -75,14 +75,17 @@ public class VehicleNitro : MonoBehaviour
                             // Boost lasts maxNitroVal / NitroUsageSpeed seconds, e.g. 50 / 10 = 5
                             // s; draining at NitroRechargeSpeed 5 takes twice that.
                             carNitroVal = Mathf.MoveTowards(carNitroVal, maxNitroVal, Time.deltaTime * NitroUsageSpeed);
-                            gameObject.GetComponent<AudioSource>().Play();
+                            if (!gameObject.GetComponent<AudioSource>().isPlaying)
+                            {
+                                gameObject.GetComponent<AudioSource>().Play();
+                            }
                             for (int i = 0; i < NitroBoosters.Length; i++)
                             {
                                 NitroBoosters[i].SetActive(true);
                             }
-                            // VelocityChange adds NitroForceVal to speed each frame regardless of
-                            // mass, so the push grows with frame rate.
-                            m_rigidbody.AddRelativeForce(Vector3.forward * NitroForceVal, ForceMode.VelocityChange);
+                            // VelocityChange ignores mass; scaled by the frame's time it adds
+                            // NitroForceVal to speed per second, whatever the frame rate.
+                            m_rigidbody.AddRelativeForce(Vector3.forward * NitroForceVal * Time.deltaTime, ForceMode.VelocityChange);
                         }
                         else
                         {

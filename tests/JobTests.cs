@@ -171,6 +171,15 @@ public class JobTests : GameTest
         Assert.False(Find("Booster (1)").activeSelf);
         host.Click("Btn_Pause");
         Assert.False(ScManager.Instance.IsNitroOn);
+
+        // Impulse mode boosts per second of play, whatever the frame rate.
+        Chase();
+        Car.GetComponent<VehicleNitro>().SelectedMode = VehicleNitro.Mode.Impulse;
+        host.Touch("Btn_Race");
+        host.Wait(3);
+        host.Touch("Btn_Nitro");
+        host.Wait(1);
+        Assert.InRange(Speed, 20f, 30f);
     }
 
     [Fact]
@@ -227,12 +236,19 @@ public class JobTests : GameTest
     public void Job13_DistanceBarFillsAndTheThiefGetsAway()
     {
         Chase();
-        Assert.Equal(0.36f, Bar("Img_DistFg").fillAmount, 3);
+        Assert.Equal(0.0225f, Bar("Img_DistFg").fillAmount, 4);
         host.Touch("Btn_Reverse");
-        host.Wait(3.3f);
+        host.Touch("Btn_Right");
+        host.Wait(1);
+        host.Lift("Btn_Right");
+        host.Wait(10.5f);
         Assert.Equal(1f, Bar("Img_DistFg").fillAmount);
         Assert.True(Shown("Pnl_MissionFailBtns"));
         Assert.Equal("Too Slow! The thief got away.", Text("Txt_MissionResult"));
+        Assert.Equal(0, Time.timeScale);
+        Vector3 failed = Car.transform.position;
+        host.Wait(1);
+        Assert.True(Car.transform.position == failed);
     }
 
     [Fact]
@@ -256,6 +272,16 @@ public class JobTests : GameTest
         Assert.Equal("Mission Passed", Text("Txt_MissionComplete"));
         Assert.Equal(1, PlayerPrefs.GetInt(Prefs.UnlockedLevelId));
         Assert.False(thief.transform.Find("Detonator-Base").gameObject.activeSelf);
+
+        // A thief with the script's own default damage is hurt by a hit too.
+        Chase();
+        GameObject spare = new GameObject("SpareThief");
+        spare.AddComponent<Rigidbody>();
+        new GameObject("Detonator-Base").transform.SetParent(spare.transform);
+        VehicleHandlerEnemy withDefaults = spare.AddComponent<VehicleHandlerEnemy>();
+        host.Wait(0.1f);
+        withDefaults.FncApplyDamage(10);
+        Assert.InRange(Bar("Img_EnemyHealthFg").fillAmount, 0.1f, 0.9f);
     }
 
     [Fact]
@@ -481,6 +507,14 @@ public class JobTests : GameTest
         second.LinkedPathPoints.Add(second.transform);
         host.EditorMenu("AiPathPoint (2) RemoveExtraElements");
         Assert.Single(second.LinkedPathPoints);
+        second.LinkedPathPoints.Clear();
+        host.EditorMenu("AiPathPoint (2) AutoLinkWithSibilings");
+        Assert.Equal("AiPathPoint (1)", second.LinkedPathPoints[0].name);
+        AiPathPoints last = Find("AiPathPoint (4)").GetComponent<AiPathPoints>();
+        last.LinkedPathPoints.Clear();
+        last.FindConnectingSibling = true;
+        host.EditorMenu("AiPathPoint (4) AutoLinkWithSibilings");
+        Assert.Equal("AiPathPoint (1)", last.LinkedPathPoints[0].name);
     }
 
     [Fact]

@@ -52,10 +52,10 @@ public class RuleTests : GameTest
     {
         Load(Scenes.Scene1);
         host.Wait(0.1f);
-        UiManager.Instance.FncUpdateDist(625);
+        UiManager.Instance.FncUpdateDist(10000);
         Assert.Equal("RGBA(0.5, 1, 0, 1)", Bar("Img_DistFg").color.ToString());
         Assert.Equal(0.25f, Bar("Img_DistFg").fillAmount);
-        UiManager.Instance.FncUpdateDist(1875);
+        UiManager.Instance.FncUpdateDist(30000);
         Assert.Equal("RGBA(1, 0.5, 0, 1)", Bar("Img_DistFg").color.ToString());
         Assert.False(Shown("Pnl_MissionComplete"));
         UiManager.Instance.FncUpdateEnemyHealth(75);
@@ -155,6 +155,18 @@ public class RuleTests : GameTest
         Assert.True(Find("TrafficCar").transform.position.z < braked);
         host.Wait(0.4f);
         Assert.False(traffic.IsReversing);
+
+        Load(Scenes.Scene1);
+        wall = new GameObject("Wall");
+        wall.AddComponent<Collider>().size = new Vector3(10f, 3f, 1f);
+        wall.transform.position = new Vector3(40f, 0.5f, 5f);
+        traffic = Find("TrafficCar").GetComponent<SimpleCarAiPointFollow>();
+        host.Wait(2.5f);
+        Assert.True(traffic.IsBraking);
+        // The obstacle gives way to a slope of ground ahead.
+        wall.tag = Tags.Ground;
+        host.Wait(0.1f);
+        Assert.False(traffic.IsBraking);
     }
 
     [Fact]
