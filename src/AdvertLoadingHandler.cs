@@ -34,8 +34,8 @@ public class AdvertLoadingHandler : MonoBehaviour {
 		if (sceneToLoad != null) {
 			FindObjectOfType<SceneFader> ().FncLoadScene (sceneToLoad);
 		}
-		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "S1_GamePlay") {
-			GameObject PlayerObj = GameObject.FindGameObjectWithTag ("VehiclePlayer");
+		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Scenes.Scene1) {
+			GameObject PlayerObj = GameObject.FindGameObjectWithTag (Tags.VehiclePlayer);
 			PlayerObj.GetComponent<EVP.RigidbodyPause> ().pause = false;
 			UiManager.Instance.FncPauseGame (false);
 		}

@@ -114,7 +114,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
             rigidBody = GetComponent<Rigidbody>();
         }
 
-        player = GameObject.FindGameObjectWithTag("VehiclePlayer");
+        player = GameObject.FindGameObjectWithTag(Tags.VehiclePlayer);
 
         // Requires a child named "Trigger" with a Collider, otherwise Start throws; the value is
         // half that collider's height.
@@ -337,7 +337,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         {
             if (Physics.Raycast(mTransform.position, -mTransform.up, out hit))
             {
-                if (hit.transform.CompareTag("Ground"))
+                if (hit.transform.CompareTag(Tags.Ground))
                 {
                     // Pushes down only when the ray's first hit is tagged Ground; the force is
                     // scaled by MaxSpeed.
@@ -394,13 +394,13 @@ public class SimpleCarAiPointFollow : MonoBehaviour
         // The middle ray reaches one unit further than the side rays.
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength + 1, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground")
+            if (hit.transform.tag != Tags.Ground)
             {
                 isMidSensor = true;
                 Debug.DrawLine(sensorStartPos, hit.point, Color.red);
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
@@ -415,7 +415,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
 
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
                 isRightSensor = true;
@@ -426,14 +426,14 @@ public class SimpleCarAiPointFollow : MonoBehaviour
                 if (!IsBraking) sensitivity = -ObstacleAvoidSpeed;
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
         }
         else if (Physics.Raycast(sensorStartPos, dirOne, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
 
@@ -455,7 +455,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
 
         if (Physics.Raycast(sensorStartPos, mTransform.forward, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
                 isLeftSensor = true;
@@ -464,14 +464,14 @@ public class SimpleCarAiPointFollow : MonoBehaviour
                 if (!IsBraking) sensitivity = ObstacleAvoidSpeed;
             }
 
-            if (hit.transform.tag == "Player")
+            if (hit.transform.tag == Tags.Player)
             {
                 IsNearPlayer = true;
             }
         }
         else if (Physics.Raycast(sensorStartPos, dirTwo, out hit, SensorsData.FrontSensorsLength, layerMask1 & layerMask2))
         {
-            if (hit.transform.tag != "Ground" && hit.transform.tag != "Player")
+            if (hit.transform.tag != Tags.Ground && hit.transform.tag != Tags.Player)
             {
                 sensorFlag++;
 

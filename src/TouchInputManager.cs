@@ -142,12 +142,12 @@ public class TouchInputManager : MonoBehaviour {
 	/// 0.
 	/// </summary>
 	public float GetAxis(string strAxisName){
-		if (strAxisName == "Horizontal") {
+		if (strAxisName == Names.Horizontal) {
 			return horizontalAxisCurrentValue;
-		} else if (strAxisName == "Vertical") {
+		} else if (strAxisName == Names.Vertical) {
 
                 return verticalAxisCurrentValue;
-        } else if (strAxisName == "Jump") {
+        } else if (strAxisName == Names.Handbrake) {
 					
 
 			return handbrakeAxisCurrentValue;

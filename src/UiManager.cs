@@ -135,49 +135,49 @@ public class UiManager : MonoBehaviour {
     void Start()
     {
         LevelStateCheck();
-        AdColony.Configure("1.0.0", "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
+        AdColony.Configure(ProductInfo.BundleVersion, "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
         FncLoadAdmobInterstitialAd();
         if (GoogleAnalyticsV3.instance)
         {
             switch (Application.loadedLevelName)
             {
-                case "S0_MainMenu":
+                case Scenes.MainMenu:
                     GoogleAnalyticsV3.instance.LogScreen("Main Menu");
                     break;
-                case "S0_SelectLevel":
+                case Scenes.SelectLevel:
                     GoogleAnalyticsV3.instance.LogScreen("Select Level");
                     break;
-                case "S1_GamePlay":
+                case Scenes.Scene1:
                     GoogleAnalyticsV3.instance.LogScreen("Scene GamePlay");
                     break;
             }
         }
         StartBody();
         // Background music is quieter during gameplay and plays at full volume in the menus.
-        if (Application.loadedLevelName == "S1_GamePlay")
+        if (Application.loadedLevelName == Scenes.Scene1)
         {
-            if (GameObject.FindGameObjectWithTag("GameAudio"))
-                GameObject.FindGameObjectWithTag("GameAudio").GetComponent<AudioSource>().volume = 0.2f;
+            if (GameObject.FindGameObjectWithTag(Tags.GameAudio))
+                GameObject.FindGameObjectWithTag(Tags.GameAudio).GetComponent<AudioSource>().volume = 0.2f;
         }
         else
-        if (GameObject.FindGameObjectWithTag("GameAudio"))
-            GameObject.FindGameObjectWithTag("GameAudio").GetComponent<AudioSource>().volume = 1f;
+        if (GameObject.FindGameObjectWithTag(Tags.GameAudio))
+            GameObject.FindGameObjectWithTag(Tags.GameAudio).GetComponent<AudioSource>().volume = 1f;
     }
     private void StartBody()
     {
         Scene scene = SceneManager.GetActiveScene();
         switch (scene.name)
         {
-            case "S0_MainMenu":
+            case Scenes.MainMenu:
 
                 break;
-            case "S0_SelectLevel":
+            case Scenes.SelectLevel:
 
                 SelectLevelVehicleButtonsStateToggle();
 
                 break;
 
-            case "S1_GamePlay":
+            case Scenes.Scene1:
                 playerVehicle = ScManager.Instance.VehiclePlayer;
                 totalMissionTime = ScManager.Instance.TotalMissionTime;
                 curMissionTime = totalMissionTime;
@@ -198,7 +198,7 @@ public class UiManager : MonoBehaviour {
         Quiting();
         // The clock runs only in gameplay, and only after the start countdown has hidden the delay
         // panel.
-        if (Application.loadedLevelName == "S1_GamePlay" && ShowMissionWatch && !pnlPlayerControlsDelay.activeInHierarchy)
+        if (Application.loadedLevelName == Scenes.Scene1 && ShowMissionWatch && !pnlPlayerControlsDelay.activeInHierarchy)
             MissionTimer();
         // While this is false, the mission complete advert is asked to change every frame. It
         // stops once the handler reports back through FncIasAdvertChanged.
@@ -308,20 +308,20 @@ public class UiManager : MonoBehaviour {
 
         switch (Application.loadedLevelName)
         {
-            case "S0_MainMenu":
+            case Scenes.MainMenu:
                 pnlMainMenu.SetActive(true);
                 pnlSelectLevel.SetActive(false);
                 pnlGamePlay.SetActive(false);
                 SetIds();
                 break;
 
-            case "S0_SelectLevel":
+            case Scenes.SelectLevel:
                 pnlMainMenu.SetActive(false);
                 pnlSelectLevel.SetActive(true);
                 pnlGamePlay.SetActive(false);
                 break;
 
-            case "S1_GamePlay":
+            case Scenes.Scene1:
                 pnlMainMenu.SetActive(false);
                 pnlSelectLevel.SetActive(false);
                 pnlGamePlay.SetActive(true);
@@ -331,7 +331,7 @@ public class UiManager : MonoBehaviour {
                 // With 4 seconds the player sees 3, 2, 1 and then "Start!" before the controls
                 // appear.
                 timerMissionStartTimer = 4;
-                if (PlayerPrefs.GetInt("ControllerType") == 0)
+                if (PlayerPrefs.GetInt(Prefs.ControllerType) == 0)
                 {
                     pnlController.SetActive(true);
                 }
@@ -341,7 +341,7 @@ public class UiManager : MonoBehaviour {
                 }
                 // Controller type 0 means no choice has been made yet, so the chooser panel is
                 // shown. Types 1 and 2 pick tilt or button driving.
-                switch (PlayerPrefs.GetInt("ControllerType"))
+                switch (PlayerPrefs.GetInt(Prefs.ControllerType))
                 {
                     case 0:
                         pnlController.SetActive(true);
@@ -365,23 +365,23 @@ public class UiManager : MonoBehaviour {
     }
     private void FirstGameRun()
     {
-        if (Application.loadedLevelName == "S1_GamePlay" || SceneManager.GetActiveScene().name == "S1_GamePlay")
+        if (Application.loadedLevelName == Scenes.Scene1 || SceneManager.GetActiveScene().name == Scenes.Scene1)
         {
             IsTutorialOn = false;
-            if (PlayerPrefs.GetInt("FirstGameRun", 0) < 1)
+            if (PlayerPrefs.GetInt(Prefs.FirstGameRun, 0) < 1)
             {
                 // On the first run this wipes every saved preference, including unlocked levels,
                 // before writing the defaults.
                 PlayerPrefs.DeleteAll();
-                PlayerPrefs.SetInt("ControllerType", 0);
+                PlayerPrefs.SetInt(Prefs.ControllerType, 0);
                 Color col = new Color32(0, 0, 0, 100);
                 // Color32 stores alpha as a byte, so 100 becomes 100 / 255, about 0.39, as a
                 // float.
                 float alpha = col.a;
 
-                PlayerPrefs.SetInt("Rain", 1);
-                PlayerPrefs.SetFloat("VignetteVal", alpha);
-                PlayerPrefs.SetFloat("ColorVal", 1.5f);
+                PlayerPrefs.SetInt(Prefs.Rain, 1);
+                PlayerPrefs.SetFloat(Prefs.VignetteVal, alpha);
+                PlayerPrefs.SetFloat(Prefs.ColorVal, 1.5f);
 
                 IsTutorialOn = true;
             }
@@ -498,18 +498,18 @@ public class UiManager : MonoBehaviour {
         }
         // Within the gameplay scene the reload goes through the interstitial check. From other
         // scenes it fades straight in.
-        if (SceneManager.GetActiveScene().name == "S1_GamePlay")
+        if (SceneManager.GetActiveScene().name == Scenes.Scene1)
         {
-            FncCheckAdmobInterstitialAd("S1_GamePlay");
+            FncCheckAdmobInterstitialAd(Scenes.Scene1);
         }
         else
         {
-            sceneFaderScript.FncLoadScene("S1_GamePlay");
+            sceneFaderScript.FncLoadScene(Scenes.Scene1);
         }
 
         // CurrentLevelId is stored zero-based while levelId is one-based. Level 1 is stored as 0,
         // which is why Btn_NextMission adds 2 to move to the next level.
-        PlayerPrefs.SetInt("CurrentLevelId", levelId - 1);
+        PlayerPrefs.SetInt(Prefs.CurrentLevelId, levelId - 1);
 
         // The enemy vehicle cycles through five models, (levelId - 1) mod 5. Levels 1, 6, 11 and
         // 16 use model 0. Ids outside 1..20 leave the previous setting in place.
@@ -519,45 +519,45 @@ public class UiManager : MonoBehaviour {
             case 6:
             case 11:
             case 16:
-                PlayerPrefs.SetInt("IdEnemyVehicle", 0);
+                PlayerPrefs.SetInt(Prefs.IdEnemyVehicle, 0);
                 break;
             case 2:
             case 7:
             case 12:
             case 17:
-                PlayerPrefs.SetInt("IdEnemyVehicle", 1);
+                PlayerPrefs.SetInt(Prefs.IdEnemyVehicle, 1);
                 break;
             case 3:
             case 8:
             case 13:
             case 18:
-                PlayerPrefs.SetInt("IdEnemyVehicle", 2);
+                PlayerPrefs.SetInt(Prefs.IdEnemyVehicle, 2);
                 break;
             case 4:
             case 9:
             case 14:
             case 19:
-                PlayerPrefs.SetInt("IdEnemyVehicle", 3);
+                PlayerPrefs.SetInt(Prefs.IdEnemyVehicle, 3);
                 break;
             case 5:
             case 10:
             case 15:
             case 20:
-                PlayerPrefs.SetInt("IdEnemyVehicle", 4);
+                PlayerPrefs.SetInt(Prefs.IdEnemyVehicle, 4);
                 break;
         }
     }
     private void LevelStateCheck()
     {
-        if (SceneManager.GetActiveScene().name == "S0_SelectLevel")
+        if (SceneManager.GetActiveScene().name == Scenes.SelectLevel)
         {
             GameObject.Find("Pnl_Content").transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
             // Child i is the button for level i + 1, and child 0 always has its lock icon hidden.
             // A level unlocks when i <= UnlockedLevelId; with UnlockedLevelId 3, levels 1 to 4 can
             // be played. Only children 1 to 19 are checked.
-            for (int i = 1; i < 20; i++)
+            for (int i = 1; i < Values.NumberOfLevels; i++)
             {
-                if (i <= PlayerPrefs.GetInt("UnlockedLevelId"))
+                if (i <= PlayerPrefs.GetInt(Prefs.UnlockedLevelId))
                 {
                     GameObject.Find("Pnl_Content").transform.GetChild(i).GetComponent<Button>().interactable = true;
                     GameObject.Find("Pnl_Content").transform.GetChild(i).GetChild(1).gameObject.SetActive(false);
@@ -574,17 +574,17 @@ public class UiManager : MonoBehaviour {
     {
         // Passing level c, stored zero-based, raises UnlockedLevelId to c + 1, so the next level
         // opens. It never lowers the value and never goes above 20.
-        if (PlayerPrefs.GetInt("CurrentLevelId") + 1 > PlayerPrefs.GetInt("UnlockedLevelId") &&
-            PlayerPrefs.GetInt("CurrentLevelId") + 1 <= 20)
+        if (PlayerPrefs.GetInt(Prefs.CurrentLevelId) + 1 > PlayerPrefs.GetInt(Prefs.UnlockedLevelId) &&
+            PlayerPrefs.GetInt(Prefs.CurrentLevelId) + 1 <= Values.NumberOfLevels)
         {
-            PlayerPrefs.SetInt("UnlockedLevelId", PlayerPrefs.GetInt("CurrentLevelId") + 1);
+            PlayerPrefs.SetInt(Prefs.UnlockedLevelId, PlayerPrefs.GetInt(Prefs.CurrentLevelId) + 1);
         }
     }
     private void RateUsDialog()
     {
         // The rate prompt appears until the player taps Rate Us, which stores RateUsPopup = 1.
         // While it shows, the game is paused.
-        if (PlayerPrefs.GetInt("RateUsPopup") == 0)
+        if (PlayerPrefs.GetInt(Prefs.RateUsPopup) == 0)
         {
             pnlRateUs.SetActive(true);
             FncPauseGame(true);
@@ -598,12 +598,12 @@ public class UiManager : MonoBehaviour {
         switch (controllerId)
         {
             case 1:
-                PlayerPrefs.SetInt("ControllerType", controllerId);
+                PlayerPrefs.SetInt(Prefs.ControllerType, controllerId);
                 pnlVehAclControls.SetActive(true);
                 pnlVehBtnControls.SetActive(false);
                 break;
             case 2:
-                PlayerPrefs.SetInt("ControllerType", controllerId);
+                PlayerPrefs.SetInt(Prefs.ControllerType, controllerId);
                 pnlVehAclControls.SetActive(false);
                 pnlVehBtnControls.SetActive(true);
                 break;
@@ -620,7 +620,7 @@ public class UiManager : MonoBehaviour {
     }
     private void SelectLevelVehicleButtonsStateToggle()
     {
-        switch (PlayerPrefs.GetInt("IdPlayerVehicle"))
+        switch (PlayerPrefs.GetInt(Prefs.IdPlayerVehicle))
         {
             case 0:
                 btnPlayerVehicle1.Select();
@@ -655,7 +655,7 @@ public class UiManager : MonoBehaviour {
         {
             for (int i = 0; i < auSourceAll.Length; i++)
             {
-                if (auSourceAll[i].gameObject.tag == "GameAudio")
+                if (auSourceAll[i].gameObject.tag == Tags.GameAudio)
                 {
                     auSourceAll[i].Pause();
                 }
@@ -667,7 +667,7 @@ public class UiManager : MonoBehaviour {
             Time.timeScale = 0;
             txtAdColony.text = string.Empty;
 
-            if (SceneManager.GetActiveScene().name == "S1_GamePlay")
+            if (SceneManager.GetActiveScene().name == Scenes.Scene1)
             {
                 // Nitro is turned off so it does not stay on after resuming.
                 ScManager.Instance.IsNitroOn = false;
@@ -677,7 +677,7 @@ public class UiManager : MonoBehaviour {
         {
             for (int i = 0; i < auSourceAll.Length; i++)
             {
-                if (auSourceAll[i].gameObject.tag == "GameAudio")
+                if (auSourceAll[i].gameObject.tag == Tags.GameAudio)
                 {
                     auSourceAll[i].UnPause();
                 }
@@ -717,13 +717,13 @@ public class UiManager : MonoBehaviour {
         switch (btnName.name)
         {
             case "Btn_ScMainMenu":
-                sceneFaderScript.FncLoadScene("S0_MainMenu");
+                sceneFaderScript.FncLoadScene(Scenes.MainMenu);
                 break;
             case "Btn_ScSelectLevel":
-                FncCheckAdmobInterstitialAd("S0_SelectLevel");
+                FncCheckAdmobInterstitialAd(Scenes.SelectLevel);
                 break;
             case "Btn_ScGamePlay":
-                FncCheckAdmobInterstitialAd("S1_GamePlay");
+                FncCheckAdmobInterstitialAd(Scenes.Scene1);
                 break;
             case "Btn_MoreGames":
                 Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
@@ -737,13 +737,13 @@ public class UiManager : MonoBehaviour {
                 pnlSelectVehicle.SetActive(false);
                 break;
             case "Btn_PlayerVehicle (1)":
-                PlayerPrefs.SetInt("IdPlayerVehicle", 0);
+                PlayerPrefs.SetInt(Prefs.IdPlayerVehicle, 0);
                 break;
             case "Btn_PlayerVehicle (2)":
-                PlayerPrefs.SetInt("IdPlayerVehicle", 1);
+                PlayerPrefs.SetInt(Prefs.IdPlayerVehicle, 1);
                 break;
             case "Btn_PlayerVehicle (3)":
-                PlayerPrefs.SetInt("IdPlayerVehicle", 2);
+                PlayerPrefs.SetInt(Prefs.IdPlayerVehicle, 2);
                 break;
 
             case "Btn_ChangeCameraView":
@@ -780,7 +780,7 @@ public class UiManager : MonoBehaviour {
                 pnlRateUs.SetActive(false);
                 break;
             case "Btn_MissionSelect":
-                sceneFaderScript.FncLoadScene("S0_SelectLevel");
+                sceneFaderScript.FncLoadScene(Scenes.SelectLevel);
                 break;
             case "Btn_ChangeController":
                 pnlController.SetActive(true);
@@ -792,7 +792,7 @@ public class UiManager : MonoBehaviour {
                 SetController(2);
                 break;
             case "Btn_NextMission":
-                LoadLevel(PlayerPrefs.GetInt("CurrentLevelId") + 2);
+                LoadLevel(PlayerPrefs.GetInt(Prefs.CurrentLevelId) + 2);
                 break;
             case "Btn_SaveMe":
                 // Setting this to false makes Update rotate the mission complete advert while the
@@ -828,7 +828,7 @@ public class UiManager : MonoBehaviour {
                     GoogleAnalyticsV3.instance.LogScreen("Quit Rate Us");
                 }
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.PoliceChaseExtremeDriving");
-                PlayerPrefs.SetInt("RateUsPopup", 1);
+                PlayerPrefs.SetInt(Prefs.RateUsPopup, 1);
                 break;
             case "Btn_RestartMission":
                 pnlFuelButtons.SetActive(false);
@@ -1120,7 +1120,7 @@ public class UiManager : MonoBehaviour {
             }
             else
             {
-                if (SceneManager.GetActiveScene().name == "S1_GamePlay")
+                if (SceneManager.GetActiveScene().name == Scenes.Scene1)
                 {
                     playerVehicle.GetComponent<RigidbodyPause>().pause = false;
                 }
@@ -1137,7 +1137,7 @@ public class UiManager : MonoBehaviour {
             }
             else
             {
-                if (SceneManager.GetActiveScene().name == "S1_GamePlay")
+                if (SceneManager.GetActiveScene().name == Scenes.Scene1)
                 {
                     playerVehicle.GetComponent<RigidbodyPause>().pause = false;
                 }
@@ -1179,7 +1179,7 @@ public class UiManager : MonoBehaviour {
         }
         else
         {
-            AdColony.Configure("1.0.0", "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
+            AdColony.Configure(ProductInfo.BundleVersion, "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
             txtAdColony.text = "Video Ad V4VC Not Available";
         }
     }

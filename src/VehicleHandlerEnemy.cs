@@ -75,7 +75,7 @@ public class VehicleHandlerEnemy : MonoBehaviour {
         // Runs once in Start, so re-enabling the object does not scale the value again. The
         // value stays positive only while DamagePerHit squared is above the level number: the
         // default 5 gives 4.8 on level 1 and 1 on level 20.
-        DamagePerHit = DamagePerHit - ((PlayerPrefs.GetInt("CurrentLevelId") + 1) / DamagePerHit);
+        DamagePerHit = DamagePerHit - ((PlayerPrefs.GetInt(Prefs.CurrentLevelId) + 1) / DamagePerHit);
     }
 	
     void FixedUpdate()

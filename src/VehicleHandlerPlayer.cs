@@ -37,7 +37,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
 
     void Start()
     {
-        enemy = GameObject.FindGameObjectWithTag("VehicleEnemy").transform;
+        enemy = GameObject.FindGameObjectWithTag(Tags.VehicleEnemy).transform;
         uiManagerScript = UiManager.Instance;
     }
 
@@ -75,7 +75,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
     #region Detection Functions.
     void OnCollisionEnter(Collision col)
     {
-        if(col.gameObject.CompareTag("VehicleEnemy") || col.gameObject.transform.root.CompareTag("VehicleEnemy"))
+        if(col.gameObject.CompareTag(Tags.VehicleEnemy) || col.gameObject.transform.root.CompareTag(Tags.VehicleEnemy))
         {
             // Damage input is the difference in speed, so 15 and 10 m/s give 5; this requires the
             // other collider to have a rigidbody.
@@ -86,7 +86,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        if(col.CompareTag("Package"))
+        if(col.CompareTag(Tags.Package))
         {
             ObjectCollect objectCollectScript = col.GetComponent<ObjectCollect>();
 
@@ -96,7 +96,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
             }
         }
 
-        if(col.CompareTag("Water"))
+        if(col.CompareTag(Tags.Water))
         {
             isInWater = true;
             // Gives 0.5 s of grace; leaving the water before then prevents the stop, because
@@ -107,7 +107,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
 
     void OnTriggerExit(Collider col)
     {
-        if (col.CompareTag("Water"))
+        if (col.CompareTag(Tags.Water))
         {
             isInWater = false;
         }
@@ -123,7 +123,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
         mTransform.rotation = mStartRot;
 
         // Places the camera 5 up and 10 along world +Z from the spawn point.
-        GameObject.FindGameObjectWithTag("MainCamera").transform.position = mTransform.position + new Vector3(0f, 5f, 10f);
+        GameObject.FindGameObjectWithTag(Tags.MainCamera).transform.position = mTransform.position + new Vector3(0f, 5f, 10f);
 
         GetComponent<EVP.RigidbodyPause>().pause = false;
     }

@@ -44,7 +44,7 @@ public class VehicleNitro : MonoBehaviour
         {
             NitroBoosters[i].SetActive(false);
         }
-        if (Application.loadedLevelName == "S1_GamePlay")
+        if (Application.loadedLevelName == Scenes.Scene1)
         {
             GetComponent<AudioSource>().clip = NitroSound;
             
