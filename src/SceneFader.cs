@@ -23,7 +23,6 @@ public class SceneFader : MonoBehaviour
 
 
 
-	// 1
 	void Awake ()
 	{
 		goImages = transform.GetChild(0).gameObject;
@@ -38,12 +37,10 @@ public class SceneFader : MonoBehaviour
 		imgFader.color = Color.black;
 	}
 
-	// 1b
 	void Update(){
 		SceneStartEnd ();		
 	}
 
-	// 2
 	void SceneStartEnd()
 	{
 		if(isSceneStarting)
@@ -57,7 +54,6 @@ public class SceneFader : MonoBehaviour
 		}
 	}
 
-	// 3
 	void SceneStart()
 	{
 		FadeToClear();
@@ -78,7 +74,6 @@ public class SceneFader : MonoBehaviour
 		}
 	}
 
-	// 4
 	void SceneEnd()
 	{
 		imgFader.enabled = true;
@@ -112,7 +107,6 @@ public class SceneFader : MonoBehaviour
 	{
 		// The fade runs on scaled deltaTime, so a timeScale of zero would freeze it.
 		Time.timeScale = 1.0f;
-		sceneName = sceneName;
 		isSceneEnding = true;
 
 		// The load starts at once alongside the fade-out, so the new scene can arrive before the
@@ -128,7 +122,6 @@ public class SceneFader : MonoBehaviour
 		
 	}
 
-	// 5
 	IEnumerator Loading(string sceneName)
 	{
 		// Start an asynchronous operation to load the scene that was passed to the LoadScene coroutine.
