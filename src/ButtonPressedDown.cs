@@ -35,30 +35,30 @@ public class ButtonPressedDown : MonoBehaviour, IPointerEnterHandler, IPointerEx
 	public void OnPointerEnter(PointerEventData data)
 	{
 		isPointerOver = true;
-		Info();
+		UpdateNitroState();
 	}
 	
 	public void OnPointerExit(PointerEventData data)
 	{
 		isPointerOver = false;
-		Info();
+		UpdateNitroState();
 	}
 	
 	public void OnPointerDown(PointerEventData data)
 	{
 		isPointerDown = true;
-		Info();
+		UpdateNitroState();
 	}
 	
 	
 	public void OnPointerUp(PointerEventData data)
 	{
 		isPointerDown = false;
-		Info();
+		UpdateNitroState();
 	}
 	//--------------------------------UNITY CALL BACKS-------------------------------//
 	
-	void Info()
+	void UpdateNitroState()
 	{
 		// While paused, nitro is always forced off.
 		if(!UiManager.Instance.IsGamePaused)

@@ -33,7 +33,7 @@ public class DirectionalArrow : MonoBehaviour
     {
         if (Target)
         {
-            LootAtTarget(Target);
+            LookAtTarget(Target);
 
             directionalArrowMesh.SetActive(true);
         }
@@ -55,13 +55,13 @@ public class DirectionalArrow : MonoBehaviour
         }
     }
 
-    void LootAtTarget(Transform curTarget)
+    void LookAtTarget(Transform curTarget)
     {
         target = curTarget;
         // The target's position is flattened to the arrow's own height so LookAt turns it only
         // around the vertical axis, keeping it level.
-        Vector3 targetPostition = new Vector3(target.transform.position.x, mTransform.position.y, target.transform.position.z);
-        mTransform.LookAt(targetPostition);
+        Vector3 targetPosition = new Vector3(target.transform.position.x, mTransform.position.y, target.transform.position.z);
+        mTransform.LookAt(targetPosition);
     }
 
     void MoveWithPlayer()

@@ -15,7 +15,7 @@ public class ObjectDestroyer : MonoBehaviour
 
 
 	private float age = 0.0f;
-	private bool flag = false;
+	private bool isDestroyScheduled = false;
 
 
 
@@ -53,10 +53,10 @@ public class ObjectDestroyer : MonoBehaviour
 		}
 		case DestroyModes.Destroy:
 		{
-			if(!flag)
+			if(!isDestroyScheduled)
 			{
-				// The flag makes the delayed Destroy get scheduled once instead of every frame.
-				flag = true;
+				// The delayed Destroy is scheduled once instead of every frame.
+				isDestroyScheduled = true;
 				Destroy(gameObject, LifeTime);
 			}
 			break;

@@ -43,7 +43,7 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     public bool isGrounded;
     private WheelCollider wheelCollider;
     private bool reverseLooping;
-    private float brakeTimer, reverseTimer, distToGround, tempHornTime;
+    private float brakeTimer, reverseTimer, distToGround, nextHornTime;
     private int curPathPoint, layerMask1, layerMask2;
     #endregion
 
@@ -526,14 +526,14 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     {
         // The horn sounds at most once per HornCoolTime while braking and is silent while paused,
         // but the cooldown still restarts; requires an AudioSource.
-        if(IsBraking && tempHornTime < Time.time)
+        if(IsBraking && nextHornTime < Time.time)
         {
             if (rigidbodyPauseScript && !rigidbodyPauseScript.pause)
             {
                 audioSource.PlayOneShot(HornSound);
             }
 
-            tempHornTime = HornCoolTime + Time.time;
+            nextHornTime = HornCoolTime + Time.time;
         }
 
         // After BrakeTimePeriod of continuous braking the car switches to reversing, which lasts
@@ -686,9 +686,9 @@ public class SimpleCarAiPointFollow : MonoBehaviour
     /// <summary>
     /// Restarts following from the given point, with a random first next point.
     /// </summary>
-    public void FncEnable(Transform tranfm)
+    public void FncEnable(Transform pathPoint)
     {
-        PathPoint = tranfm;
+        PathPoint = pathPoint;
         GetPathPoints();
     }
 

@@ -123,11 +123,11 @@ public class UiManager : MonoBehaviour {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Time.timeScale = 1f;
 
-        // Every panel must be active before GetGameOjects runs, because GameObject.Find returns
+        // Every panel must be active before GetGameObjects runs, because GameObject.Find returns
         // only active objects. EnableDisableObjects then hides the ones this scene doesn't need,
         // so this order must stay.
         EnableAllChildObjects();
-        GetGameOjects();
+        GetGameObjects();
         EnableDisableObjects();
         AdColony.OnVideoFinished = OnVideoFinished;
         AdColony.OnV4VCResult = OnV4VCResult;
@@ -218,7 +218,7 @@ public class UiManager : MonoBehaviour {
             transform.GetChild(0).GetChild(i).gameObject.SetActive(true);
         }
     }
-    private void GetGameOjects()
+    private void GetGameObjects()
     {
         mAudioSource = this.GetComponent<AudioSource>();
 
@@ -712,9 +712,9 @@ public class UiManager : MonoBehaviour {
     /// Actions are chosen by the pressed button's GameObject name, so renaming a button in the
     /// scene breaks its action. The click sound plays for every button, even ones not listed here.
     /// </summary>
-    public void FncBtnPress(Button btnName)
+    public void FncBtnPress(Button btnPressed)
     {
-        switch (btnName.name)
+        switch (btnPressed.name)
         {
             case "Btn_ScMainMenu":
                 sceneFaderScript.FncLoadScene(Scenes.MainMenu);
@@ -838,10 +838,10 @@ public class UiManager : MonoBehaviour {
         }
         PlayAudio(AudioButtonClick);
     }
-    public void FncLoadLevel(Transform btnLevelId)
+    public void FncLoadLevel(Transform btnLevel)
     {
         // The button's position among its siblings gives its level: the first button is level 1.
-        int levelId = btnLevelId.GetSiblingIndex() + 1;
+        int levelId = btnLevel.GetSiblingIndex() + 1;
         LoadLevel(levelId);
     }
     public void FncUpdateFuel(float curVehSpeed, float fuelUsageSpeed)

@@ -50,7 +50,7 @@ public class VehicleManager : MonoBehaviour
 	///<summary>
 	/// read what the Method name says
 	/// </summary>
-	private void FncAtivateVehicle(VehicleTypes vehType, int vehId)
+	private void FncActivateVehicle(VehicleTypes vehType, int vehId)
 	{
 		// Hides every vehicle of the given kind before showing the one at vehId, the same rule as
 		// on Start.
