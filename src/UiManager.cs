@@ -894,8 +894,7 @@ public class UiManager : MonoBehaviour {
                 // Converts the speed from metres per second to km/h (20 m/s shows " 72.0 km/h")
                 // and pads it to at least five characters. The readout only changes while
                 // ShowFuelBar is on, because this block sits inside that check.
-                string tmpSpeed = string.Format("{0,5:0.0} km/h", (curVehSpeed * 3.6f));
-                txtSpeedometer.text = tmpSpeed;
+                txtSpeedometer.text = string.Format("{0,5:0.0} km/h", curVehSpeed * 3.6f);
             }
             #endregion
         }

@@ -135,8 +135,7 @@ public class VehicleHandlerPlayer : MonoBehaviour {
         // Lifts the car 1 unit and keeps only its yaw, which sets a flipped car upright.
         mTransform.position = mTransform.position + new Vector3(0, 1f, 0);
 
-        Vector3 tempRot = mTransform.rotation.eulerAngles;
-        mTransform.rotation = Quaternion.Euler(0, tempRot.y, 0);
+        mTransform.rotation = Quaternion.Euler(0, mTransform.rotation.eulerAngles.y, 0);
 
         GetComponent<EVP.RigidbodyPause>().pause = false;
     }
